@@ -1,4 +1,5 @@
 using System.Collections.Concurrent;
+using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Windows.Win32;
@@ -107,6 +108,49 @@ internal sealed partial class MessageWindow : IDisposable
         // Waits at most 5 s; on timeout the caller continues with whatever state the posted work
         // has reached.
         done.Task.Wait(TimeSpan.FromSeconds(5));
+    }
+
+    /// <summary>The window thread's body: the window is made, its messages pumped until
+    /// WM_QUIT, and then it is destroyed and its class unregistered.</summary>
+    private unsafe void Pump()
+    {
+        try
+        {
+            fixed (char* name = className)
+            {
+                var windowClass = new WNDCLASSEXW
+                {
+                    cbSize = (uint)sizeof(WNDCLASSEXW),
+                    lpfnWndProc = Marshal.GetFunctionPointerForDelegate(Procedure),
+                    lpszClassName = name,
+                };
+                registeredClass = PInvoke.RegisterClassEx(in windowClass);
+            }
+            if (registeredClass == 0) throw new Win32Exception(Marshal.GetLastWin32Error());
+            window = PInvoke.CreateWindowEx(0, className, string.Empty, 0, 0, 0, 0, 0, MessageOnlyParent, default, default, null);
+            if (window.IsNull) throw new Win32Exception(Marshal.GetLastWin32Error());
+            Windows[(nint)window.Value] = this;
+            ready.TrySetResult(null);
+            // GetMessage gives 0 for WM_QUIT and -1 for a failure; both end the loop.
+            while (PInvoke.GetMessage(out var message, HWND.Null, 0, 0).Value > 0)
+            {
+                _ = PInvoke.TranslateMessage(in message);
+                _ = PInvoke.DispatchMessage(in message);
+            }
+        }
+        catch (Win32Exception failure)
+        {
+            ready.TrySetResult(failure);
+        }
+        finally
+        {
+            if (!window.IsNull)
+            {
+                Windows.TryRemove((nint)window.Value, out _);
+                _ = PInvoke.DestroyWindow(window);
+            }
+            if (registeredClass != 0) _ = PInvoke.UnregisterClass(className, default);
+        }
     }
 
     private static unsafe LRESULT WindowProcedure(HWND window, uint message, WPARAM wParam, LPARAM lParam)

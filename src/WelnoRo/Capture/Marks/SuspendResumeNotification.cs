@@ -1,7 +1,9 @@
 using System.Runtime.InteropServices;
 using System.Runtime.Versioning;
 using Windows.Win32;
+using Windows.Win32.Foundation;
 using Windows.Win32.System.Power;
+using Windows.Win32.UI.WindowsAndMessaging;
 
 namespace WelnoRo.Capture.Marks;
 
@@ -21,6 +23,30 @@ internal sealed partial class SuspendResumeNotification : IDisposable
     {
         this.onSuspend = onSuspend;
         this.onResume = onResume;
+    }
+
+    /// <summary>
+    /// Registers the callbacks; null, with the Win32 error, when the registration fails.
+    /// </summary>
+    internal static unsafe SuspendResumeNotification? Register(Action onSuspend, Action onResume, out uint error)
+    {
+        var made = new SuspendResumeNotification(onSuspend, onResume);
+        made.self = GCHandle.Alloc(made);
+        var parameters = new DEVICE_NOTIFY_SUBSCRIBE_PARAMETERS
+        {
+            Callback = &Deliver,
+            Context = (void*)GCHandle.ToIntPtr(made.self),
+        };
+        void* registration;
+        error = (uint)PInvoke.PowerRegisterSuspendResumeNotification(
+            REGISTER_NOTIFICATION_FLAGS.DEVICE_NOTIFY_CALLBACK, (HANDLE)(nint)(&parameters), &registration);
+        if (error != 0)
+        {
+            made.self.Free();
+            return null;
+        }
+        made.registration = registration;
+        return made;
     }
 
     /// <summary>
