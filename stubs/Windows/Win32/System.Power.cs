@@ -66,43 +66,19 @@ namespace Windows.Win32
         [DllImport("POWRPROF.dll"), DefaultDllImportSearchPaths(DllImportSearchPath.System32)]
         internal static extern WIN32_ERROR PowerGetActiveScheme(HKEY UserRootPowerKey, out Guid* ActivePolicyGuid);
 
-        internal static WIN32_ERROR PowerGetActiveScheme(SafeHandle? UserRootPowerKey, out Guid* ActivePolicyGuid)
-        {
-            bool added = false;
-            try
-            {
-                UserRootPowerKey?.DangerousAddRef(ref added);
-                return PowerGetActiveScheme(new HKEY(UserRootPowerKey?.DangerousGetHandle() ?? 0), out ActivePolicyGuid);
-            }
-            finally { if (added) UserRootPowerKey!.DangerousRelease(); }
-        }
+        internal static WIN32_ERROR PowerGetActiveScheme(SafeHandle? UserRootPowerKey, out Guid* ActivePolicyGuid) =>
+            PowerGetActiveScheme(new HKEY(UserRootPowerKey?.DangerousGetHandle() ?? 0), out ActivePolicyGuid);
 
         [DllImport("POWRPROF.dll"), DefaultDllImportSearchPaths(DllImportSearchPath.System32)]
         internal static extern WIN32_ERROR PowerReadACValueIndex(HKEY RootPowerKey, in Guid SchemeGuid, in Guid SubGroupOfPowerSettingsGuid, in Guid PowerSettingGuid, out uint AcValueIndex);
 
-        internal static WIN32_ERROR PowerReadACValueIndex(SafeHandle? RootPowerKey, in Guid SchemeGuid, in Guid SubGroupOfPowerSettingsGuid, in Guid PowerSettingGuid, out uint AcValueIndex)
-        {
-            bool added = false;
-            try
-            {
-                RootPowerKey?.DangerousAddRef(ref added);
-                return PowerReadACValueIndex(new HKEY(RootPowerKey?.DangerousGetHandle() ?? 0), SchemeGuid, SubGroupOfPowerSettingsGuid, PowerSettingGuid, out AcValueIndex);
-            }
-            finally { if (added) RootPowerKey!.DangerousRelease(); }
-        }
+        internal static WIN32_ERROR PowerReadACValueIndex(SafeHandle? RootPowerKey, in Guid SchemeGuid, in Guid SubGroupOfPowerSettingsGuid, in Guid PowerSettingGuid, out uint AcValueIndex) =>
+            PowerReadACValueIndex(new HKEY(RootPowerKey?.DangerousGetHandle() ?? 0), SchemeGuid, SubGroupOfPowerSettingsGuid, PowerSettingGuid, out AcValueIndex);
 
         [DllImport("POWRPROF.dll"), DefaultDllImportSearchPaths(DllImportSearchPath.System32)]
         internal static extern WIN32_ERROR PowerReadDCValueIndex(HKEY RootPowerKey, in Guid SchemeGuid, in Guid SubGroupOfPowerSettingsGuid, in Guid PowerSettingGuid, out uint DcValueIndex);
 
-        internal static WIN32_ERROR PowerReadDCValueIndex(SafeHandle? RootPowerKey, in Guid SchemeGuid, in Guid SubGroupOfPowerSettingsGuid, in Guid PowerSettingGuid, out uint DcValueIndex)
-        {
-            bool added = false;
-            try
-            {
-                RootPowerKey?.DangerousAddRef(ref added);
-                return PowerReadDCValueIndex(new HKEY(RootPowerKey?.DangerousGetHandle() ?? 0), SchemeGuid, SubGroupOfPowerSettingsGuid, PowerSettingGuid, out DcValueIndex);
-            }
-            finally { if (added) RootPowerKey!.DangerousRelease(); }
-        }
+        internal static WIN32_ERROR PowerReadDCValueIndex(SafeHandle? RootPowerKey, in Guid SchemeGuid, in Guid SubGroupOfPowerSettingsGuid, in Guid PowerSettingGuid, out uint DcValueIndex) =>
+            PowerReadDCValueIndex(new HKEY(RootPowerKey?.DangerousGetHandle() ?? 0), SchemeGuid, SubGroupOfPowerSettingsGuid, PowerSettingGuid, out DcValueIndex);
     }
 }
