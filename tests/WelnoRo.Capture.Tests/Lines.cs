@@ -21,9 +21,7 @@ internal sealed class Lines : Stream
 
     internal PipeOut Pipe { get; }
 
-    internal StringWriter Log { get; } = new();
-
-    internal ILog Logger => new StandardErrorLog(LogLevel.Debug, TimeProvider.System, Log);
+    internal ILog Logger { get; } = new StandardErrorLog(LogLevel.Debug, TimeProvider.System, new StringWriter());
 
     /// <summary>A sampler started as Program's factory starts it.</summary>
     internal Sampler Start(Request first) => Sampler.Start(first, Pipe, Logger, TimeProvider.System, null);
