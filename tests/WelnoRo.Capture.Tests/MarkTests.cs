@@ -55,7 +55,19 @@ public class MarkTests
         session.Deliver(SessionChange, RemoteConnect);
         session.Deliver(SessionChange, SessionLogon);
         Assert.True(session.Read().MaySample);
-        Assert.Equal(["locked", "unlocked", "locked", "unlocked", "locked", "unlocked"], edges);
+        // A connect back to a screen that is still locked is no unlock; the later unlock is.
+        session.Deliver(SessionChange, SessionLock);
+        session.Deliver(SessionChange, ConsoleDisconnect);
+        session.Deliver(SessionChange, ConsoleConnect);
+        Assert.False(session.Read().MaySample);
+        session.Deliver(SessionChange, SessionUnlock);
+        Assert.Equal(["locked", "unlocked", "locked", "unlocked", "locked", "unlocked", "locked", "locked", "unlocked"], edges);
+
+        // Once disposed, the session claims none of the window's messages.
+        session.Dispose();
+        PInvoke.PostMessage(messages.Handle, SessionChange, new WPARAM(SessionLock), default);
+        messages.Wait();
+        Assert.Equal(9, edges.Count);
     }
 
     [Fact]

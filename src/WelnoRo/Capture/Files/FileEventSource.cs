@@ -163,6 +163,14 @@ internal sealed class FileEventSource : IDisposable
 
         lock (watchers)
         {
+            // A replacement armed while Dispose ran is disposed here, as Dispose has already
+            // cleared the list.
+            if (disposed)
+            {
+                watcher.Dispose();
+                return;
+            }
+
             watchers.Add(watcher);
         }
     }

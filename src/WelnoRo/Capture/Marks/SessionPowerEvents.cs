@@ -138,9 +138,11 @@ internal sealed class SessionPowerEvents : ISessionState, IDisposable
                 // locked one: nothing on it is being watched.
                 edges.Locked();
                 break;
+            // A connect back to a screen that is still locked stays locked until the unlock.
             case ConsoleConnect or RemoteConnect:
-                lock (gate) active = true;
-                edges.Unlocked();
+                bool stillLocked;
+                lock (gate) { active = true; stillLocked = locked; }
+                if (!stillLocked) edges.Unlocked();
                 break;
             // Other session codes (logon, logoff, remote control) are left to any later handler.
             default: return false;
@@ -152,6 +154,7 @@ internal sealed class SessionPowerEvents : ISessionState, IDisposable
     {
         if (disposed) return;
         disposed = true;
+        messages.RemoveHandler(Handle);
         power?.Dispose();
         power = null;
         // Unregistering needs the same window handle and thread that registered.
