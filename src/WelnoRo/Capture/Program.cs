@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using WelnoRo.Capture.Diagnostics;
 using WelnoRo.Capture.Pipe;
 using WelnoRo.Capture.Sampling;
-using WelnoRo.Capture.Wire;
 using Windows.Win32;
 
 namespace WelnoRo.Capture;

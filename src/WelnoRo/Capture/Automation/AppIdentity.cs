@@ -6,10 +6,8 @@ using System.Runtime.Versioning;
 using Microsoft.Win32.SafeHandles;
 using Windows.Win32;
 using Windows.Win32.Foundation;
-using Windows.Win32.System.Com;
 using Windows.Win32.System.Threading;
 using Windows.Win32.UI.Shell.PropertiesSystem;
-using Windows.Win32.UI.WindowsAndMessaging;
 using WelnoRo.Capture.Interop;
 
 namespace WelnoRo.Capture.Automation;

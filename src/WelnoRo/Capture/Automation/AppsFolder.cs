@@ -1,15 +1,8 @@
-using System.Collections.Concurrent;
 using System.Runtime.Versioning;
-using System.Security.Cryptography;
-using System.Text;
-using System.Text.Json;
 using Windows.Win32;
 using Windows.Win32.Foundation;
 using Windows.Win32.Graphics.Gdi;
-using Windows.Win32.System.Com.StructuredStorage;
-using Windows.Win32.System.Registry;
 using Windows.Win32.UI.Shell;
-using Windows.Win32.UI.Shell.PropertiesSystem;
 using WelnoRo.Capture.Interop;
 
 namespace WelnoRo.Capture.Automation;

@@ -3,7 +3,6 @@ using System.IO;
 using WelnoRo.Capture.Diagnostics;
 using WelnoRo.Capture.Instruments;
 using WelnoRo.Capture.Sampling;
-using WelnoRo.Capture.Wire;
 using Windows.Win32;
 using Windows.Win32.Foundation;
 using Windows.Win32.UI.Shell;

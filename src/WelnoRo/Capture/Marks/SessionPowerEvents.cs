@@ -3,7 +3,6 @@ using System.Runtime.Versioning;
 using global::Windows.Win32;
 using global::Windows.Win32.Foundation;
 using global::Windows.Win32.System.RemoteDesktop;
-using global::Windows.Win32.UI.WindowsAndMessaging;
 using WelnoRo.Capture.Instruments;
 
 namespace WelnoRo.Capture.Marks;
