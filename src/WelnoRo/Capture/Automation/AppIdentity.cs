@@ -86,13 +86,13 @@ internal readonly record struct AppIdentity
             return Unknown;
         }
 
-        var just = FactsOf(processId);
+        var facts = FactsOf(processId);
         var owned = OwnsVisibleWindow(processId);
 
         // A null window skips the property-store read; the process's model id and the executable
         // can still decide the bundle.
-        var identity = window.IsNull ? string.Empty : WindowApplicationModelId(window);
-        var ladder = IdentityLadder.Choose(identity, just.ProcessModelId, just.Executable,
+        var windowModelId = window.IsNull ? string.Empty : WindowApplicationModelId(window);
+        var ladder = IdentityLadder.Choose(windowModelId, facts.ProcessModelId, facts.Executable,
             InstalledModelIds.Known());
         // Telling InstalledModelIds about passed-over candidates lets it know its list of known
         // model ids missed something.
@@ -104,16 +104,16 @@ internal readonly record struct AppIdentity
         return new AppIdentity
         {
             Bundle = ladder.Identity,
-            Display = just.Description.Length > 0
-                ? just.Description
-                : just.Executable.Length > 0
-                    ? Path.GetFileNameWithoutExtension(just.Executable)
+            Display = facts.Description.Length > 0
+                ? facts.Description
+                : facts.Executable.Length > 0
+                    ? Path.GetFileNameWithoutExtension(facts.Executable)
                     : string.Empty,
-            WindowModelId = identity,
-            ProcessModelId = just.ProcessModelId,
-            Executable = just.Executable,
-            ExecutablePath = just.ExecutablePath,
-            Description = just.Description,
+            WindowModelId = windowModelId,
+            ProcessModelId = facts.ProcessModelId,
+            Executable = facts.Executable,
+            ExecutablePath = facts.ExecutablePath,
+            Description = facts.Description,
             HasVisibleWindow = owned
         };
     }
@@ -123,13 +123,13 @@ internal readonly record struct AppIdentity
         var createdAt = CreationTime(processId);
         // A remembered entry is reused only when the creation time still matches, so a recycled
         // process id is read afresh.
-        if (Remembered.TryGetValue(processId, out var claimed) && claimed.CreatedAt == createdAt)
+        if (Remembered.TryGetValue(processId, out var remembered) && remembered.CreatedAt == createdAt)
         {
-            return claimed;
+            return remembered;
         }
 
         var (processModelId, executablePath) = FromProcess(processId);
-        var just = new ProcessFacts(
+        var facts = new ProcessFacts(
             processModelId,
             executablePath.Length == 0 ? string.Empty : Path.GetFileName(executablePath).ToLowerInvariant(),
             executablePath,
@@ -138,13 +138,13 @@ internal readonly record struct AppIdentity
 
         // A creation time of 0 means the process could not be opened; such facts are returned but
         // never remembered, so a later call can try again.
-        if (createdAt == 0) return just;
+        if (createdAt == 0) return facts;
         // Clear runs before the insert, so the count can reach one past the limit before the next
         // call clears it.
         if (Remembered.Count > MostProcessesWorthRemembering) Remembered.Clear();
-        Remembered[processId] = just;
+        Remembered[processId] = facts;
 
-        return just;
+        return facts;
     }
 
     /// <summary>A PID is recycled, so the remembered entry names the creation time it was read at.</summary>
