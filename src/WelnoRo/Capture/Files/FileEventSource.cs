@@ -96,7 +96,7 @@ internal sealed class FileEventSource : IDisposable
     {
         PWSTR raw = default;
         if (PInvoke.SHGetKnownFolderPath(&folder, KNOWN_FOLDER_FLAG.KF_FLAG_DEFAULT, default, &raw).Failed ||
-            (nuint)raw.Value == 0)
+            raw.Value == null)
         {
             return string.Empty;
         }
@@ -203,7 +203,7 @@ internal sealed class FileEventSource : IDisposable
     }
 
     // A watcher that overran or failed is disposed and replaced, and the run records the loss.
-    private void Rebuild(string root, FileSystemWatcher failed, ErrorEventArgs problem)
+    private void Rebuild(string root, FileSystemWatcher failedWatcher, ErrorEventArgs problem)
     {
         // The count and the sink's notice come first, so the loss is recorded even if the
         // replacement fails to arm.
@@ -211,10 +211,10 @@ internal sealed class FileEventSource : IDisposable
         sink.Overflowed();
         lock (watchers)
         {
-            watchers.Remove(failed);
+            watchers.Remove(failedWatcher);
         }
 
-        failed.Dispose();
+        failedWatcher.Dispose();
         // After Dispose no replacement is made, so a late error does not leave a watcher running.
         if (!disposed)
         {

@@ -8,7 +8,7 @@ internal static class ComLifetime
     internal static unsafe string TakeString(BSTR value)
     {
         // A null BSTR maps to empty; FreeBSTR is only reached for a non-null value.
-        if ((nint)value.Value == 0) return string.Empty;
+        if (value.Value == null) return string.Empty;
         try { return value.ToString() ?? string.Empty; }
         finally { Marshal.FreeBSTR((nint)value); }
     }

@@ -105,8 +105,8 @@ internal sealed class DisplayStateReader : IDisposable
     {
         // The scheme GUID is allocated by the system and has to be freed with LocalFree, which the
         // finally block does.
-        var hr = PInvoke.PowerGetActiveScheme((SafeHandle?)null, out var scheme);
-        if (hr != 0 || scheme == null) return;
+        var error = PInvoke.PowerGetActiveScheme((SafeHandle?)null, out var scheme);
+        if (error != WIN32_ERROR.ERROR_SUCCESS || scheme == null) return;
         try
         {
             var activeScheme = *scheme;
@@ -114,11 +114,11 @@ internal sealed class DisplayStateReader : IDisposable
             var timeout = PInvoke.GUID_VIDEO_POWERDOWN_TIMEOUT;
             // A failed read leaves that timeout null, which HeldAwake treats as no threshold.
             TimeSpan? ac = PInvoke.PowerReadACValueIndex(
-                ((SafeHandle?)null)!, activeScheme, video, timeout, out var seconds) != 0
+                ((SafeHandle?)null)!, activeScheme, video, timeout, out var seconds) != WIN32_ERROR.ERROR_SUCCESS
                     ? null
                     : TimeSpan.FromSeconds(seconds);
             TimeSpan? dc = PInvoke.PowerReadDCValueIndex(
-                ((SafeHandle?)null)!, activeScheme, video, timeout, out var dcSeconds) != 0
+                ((SafeHandle?)null)!, activeScheme, video, timeout, out var dcSeconds) != WIN32_ERROR.ERROR_SUCCESS
                     ? null
                     : TimeSpan.FromSeconds(dcSeconds);
             lock (gate) { timeoutOnMains = ac; timeoutOnBattery = dc; }
@@ -131,9 +131,8 @@ internal sealed class DisplayStateReader : IDisposable
 
     private static bool OnBattery()
     {
-        var status = new SYSTEM_POWER_STATUS();
         // ACLineStatus 0 means offline; unknown status (255) counts as mains.
-        return PInvoke.GetSystemPowerStatus(out status) && status.ACLineStatus == 0;
+        return PInvoke.GetSystemPowerStatus(out var status) && status.ACLineStatus == 0;
     }
 
     public void Dispose()
